@@ -373,7 +373,7 @@ class MainForm : Form
             }
         }
         // The name has second precision, so two captures in the same second produce the same path.
-        string fname = capDir + "\\" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png";
+        string fname = Path.Combine(capDir, DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png");
         stat("保存:" + fname);
         sp_cap.Play();
         // The whole form is captured through PrintWindow, then the browser's rectangle is cut out.
