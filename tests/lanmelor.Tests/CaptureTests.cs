@@ -53,6 +53,8 @@ public class CaptureTests
 	[Fact]
 	public void CameraButtonOpensViewerWithPageArea()
 	{
+		// An existing folder, so no notice waits for an answer.
+		lanmelor.Properties.Settings.Default.CaptureDir = Path.GetTempPath();
 		Rectangle page;
 		using(MainForm f = WithRedBlock(out page)) {
 			Reach.Click(Reach.Get<PictureBox>(f, "camImg"));
@@ -62,6 +64,7 @@ public class CaptureTests
 			Assert.Equal(Color.Red.ToArgb(), img.GetPixel(50, 40).ToArgb());
 			viewer.close();
 		}
+		lanmelor.Properties.Settings.Default.CaptureDir = "capture_image";
 	}
 	
 	[Fact]
