@@ -187,4 +187,22 @@ public class MainFormTests
 		}
 		settings.Reset();
 	}
+	
+	[Fact]
+	public void PopUpFromEngineIsCancelledAndOpensInNewMainForm()
+	{
+		using(MainForm f = Pages.NewMainForm()) {
+			// The sink CreateSink connects to the engine's DWebBrowserEvents2 (Windows only).
+			Type sinkType = typeof(WebBrowser2).GetNestedType("WebBrowser2EventSink", System.Reflection.BindingFlags.NonPublic);
+			DWebBrowserEvents2 sink = (DWebBrowserEvents2)Activator.CreateInstance(sinkType, Reach.Get<WebBrowser2>(f, "web"));
+			object pDisp = null;
+			bool cancel = false;
+			sink.NewWindow3(ref pDisp, ref cancel, 0, "", Pages.Root + "pop");
+			
+			Assert.True(cancel);
+			MainForm popup = Application.OpenForms.OfType<MainForm>().Single(o => o != f);
+			Pages.WaitForTitle(popup, "Page /pop");
+			popup.Close();
+		}
+	}
 }
