@@ -100,7 +100,7 @@ namespace Mono.WebKit
 		public event SecurityChangedEventHandler SecurityChanged;
 		public event StatusChangedEventHandler StatusChanged;
 
-		// What the program never reaches.
+		// Nothing the program needs: Mono calls the first ones, which do nothing here; the rest it never reaches.
 		public void Activate() { }
 		public void Deactivate() { }
 		public void FocusIn(FocusOption focus) { }
