@@ -75,7 +75,6 @@ public class MainFormTests
 			Assert.Equal(closeImg.Left - 24, Reach.Get<PictureBox>(f, "rollImg").Left);
 			Assert.Equal(new Point(f.Width - 23, f.Height - 25), Reach.Get<PictureBox>(f, "resizeImg").Location);
 			Assert.Equal(new Rectangle(0, 0, f.Width, f.Height), Rectangle.Round(f.Region.GetBounds(g)));
-
 		}
 	}
 	

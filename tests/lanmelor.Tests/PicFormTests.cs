@@ -86,8 +86,7 @@ public class PicFormTests
 	{
 		PicForm p = Viewer();
 		PictureBox cBox = Reach.Get<PictureBox>(p, "cBox");
-		typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.Invoke(cBox, new object[]{new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)});
+		Reach.Call(cBox, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
 		Assert.True(p.IsDisposed);
 	}
 	
