@@ -81,7 +81,9 @@ class AboutForm : Form
 		
 		
 		panel.Controls.AddRange(new Control[]{label, linkLabel, close2});
-		this.Controls.AddRange(new Control[]{panel});
+		// The OK button sits behind the panel, out of sight; it is there so that Enter (AcceptButton)
+		// closes the dialog.
+		this.Controls.AddRange(new Control[]{panel, okButton});
 		panel.Paint += delegate(object s, PaintEventArgs e) {
 			PanelDraw(e);
 			e.Graphics.DrawIcon(icon,25,20);
