@@ -362,14 +362,15 @@ class MainForm : Form
 
     private void capwin(int modeFlag)
     {
-        // The folder is created on demand. If that fails, only a message is shown and the capture
-        // still goes ahead.
+        // The folder is created on demand. If that fails, a message is shown; the viewer capture
+        // still goes ahead, but nothing is saved.
         if(!Directory.Exists(capDir)) {
             try {
                 Directory.CreateDirectory(capDir);
                 MessageBox.Show("キャプチャーフォルダを作成しました", "お知らせ");
             } catch {
                 MessageBox.Show("キャプチャーフォルダ作成に失敗", "お知らせ");
+                if(modeFlag == 0) {return;}
             }
         }
         // The name has second precision, so two captures in the same second produce the same path.
