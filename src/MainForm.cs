@@ -387,6 +387,7 @@ class MainForm : Form
         Rectangle dest = new Rectangle(0, 0, src.Width, src.Height);
         g.DrawImage(whole, dest, src, GraphicsUnit.Pixel);
         g.Dispose();
+        whole.Dispose();
         // Mode 0 saves a PNG to the capture folder, which the middle mouse button does. Mode 1
         // opens the image in a viewer, which the camera button does. Only mode 0 disposes the
         // bitmap here, because in mode 1 the viewer keeps using it.
@@ -533,8 +534,12 @@ class MainForm : Form
 
         // Region clips the borderless form to a rounded rectangle with radius 15. It is rebuilt
         // from the current Width and Height on every call, so a resize that skips this method
-        // leaves the old shape.
-        this.Region = new Region(GetRoundRect(0, 0, Width, Height, 15));
+        // leaves the old shape. The old Region and the path are released.
+        Region oldRegion = this.Region;
+        using(System.Drawing.Drawing2D.GraphicsPath gp = GetRoundRect(0, 0, Width, Height, 15)) {
+            this.Region = new Region(gp);
+        }
+        if(oldRegion != null) {oldRegion.Dispose();}
         
         this.Invalidate();
     }
