@@ -219,7 +219,7 @@ class PicForm : Form
 	}
 	
 	void to_saveas(object sender, EventArgs e) {
-		string defaultFileName = DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".png";
+		string defaultFileName = DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png";
 		SaveFileDialog sfd = new SaveFileDialog();
 		sfd.FileName = defaultFileName;
 		sfd.InitialDirectory = defaultDir;
