@@ -180,11 +180,11 @@ class PicForm : Form
 	/// <summary>
 	/// x and y are screen coordinates. GetDC(IntPtr.Zero) returns the whole-screen DC, and it must
 	/// be released after the HDC is handed back. A zero or negative w or h makes the Bitmap
-	/// constructor throw.
+	/// constructor throw before the DC is taken.
 	/// </summary>
 	public static Bitmap CaptureScreen(int x,int y,int w,int h){
-		var srcDC = GetDC(IntPtr.Zero);
 		Bitmap bm = new Bitmap( w, h );
+		var srcDC = GetDC(IntPtr.Zero);
 		Graphics gfx = Graphics.FromImage(bm);
 		IntPtr destDC = gfx.GetHdc();
 		BitBlt(destDC, 0, 0, bm.Width, bm.Height, srcDC, x, y, SRCCOPY);
@@ -295,7 +295,7 @@ class PicForm : Form
 		width = w -x;
 		height = h - y;
 		bool t = true;
-		Bitmap bmp = new Bitmap(100,100);
+		Bitmap bmp = null;
 		// This assumes pbox sits at the panel origin and that the borderless form has no frame
 		// offset. With the form at (200,100), a press at (10,10) maps to screen (212,130).
 		x += Left + panel.Left;
@@ -315,6 +315,7 @@ class PicForm : Form
 			cap2.update_img2(bmp);
 			cap2.Show();
 		}
+		oimg.Dispose();
 	}
 	
 	/// <summary>
@@ -346,7 +347,9 @@ class PicForm : Form
 			);
 		if (result == DialogResult.Yes) {
 			try {
-				// Disposing first releases the lock that Image.FromFile holds on the file.
+				// Disposing first releases the lock that Image.FromFile holds on the file. The
+				// PictureBox is given another image first, as in close().
+				pbox.Image = Properties.Resources.cam1;
 				img.Dispose();
 				File.Delete(imgPath);
 			} catch {
