@@ -248,7 +248,7 @@ class MainForm : Form
         timer.Tick       += delegate {statCount++; if(statCount > 5) {stat("");}};
     }
     
-    [DllImport(@"User32.dll")]
+    [DllImport("user32.dll")]
     private static extern bool PrintWindow(
     	IntPtr hwnd, IntPtr hDC, UInt32 nFlags
     );

@@ -1,5 +1,5 @@
 /* Stand-in for the three user32.dll calls the program makes, for Mono on X11 (built as
- * libuser32.so and libUser32.so). A window's pixels come from XGetImage on its X window (what
+ * libuser32.so). A window's pixels come from XGetImage on its X window (what
  * Control.Handle is under Mono), wrapped in a GDI+ bitmap; libgdiplus's BitBlt copies them into
  * the caller's HDC, which under Mono is a GDI+ Graphics pointer. */
 #include <X11/Xlib.h>
