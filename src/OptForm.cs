@@ -17,7 +17,7 @@ class OptForm : Form
 			Location = new Point (2,20),
 			Size = new Size (this.Width-4, this.Height-22),
 			BackColor = Color.White,
-			Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right)),
+			Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
 		};
 		this.MouseDown += drag_MouseDown;
 		this.MouseMove += drag_MouseMove;

@@ -124,7 +124,7 @@ class PicForm : Form
 			Size = new Size (16,16),
 			Location = new Point (this.Right-18,2),
 			BackColor = Color.Transparent,
-			Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right)),
+			Anchor = AnchorStyles.Top | AnchorStyles.Right,
 			Cursor = Cursors.Hand,
 		};
 		cBox.MouseUp += (sender,e) => {
@@ -134,7 +134,7 @@ class PicForm : Form
 			Image = Properties.Resources.piggbg,
 			Size = new Size (10,10),
 			BackColor = Color.Transparent,
-			Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right)),
+			Anchor = AnchorStyles.Bottom | AnchorStyles.Right,
 			Cursor = Cursors.SizeNWSE,
 		};
 		rBox.Location = new Point (this.Right-rBox.Width,this.Bottom-rBox.Height);
@@ -144,7 +144,7 @@ class PicForm : Form
 			Location = new Point (2,20),
 			Size = new Size (this.Width-4, this.Height-22),
 			BackColor = Color.White,
-			Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right)),
+			Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
 		};
 		pbox = new PictureBox{
 			Location = new Point (2,20),
