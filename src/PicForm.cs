@@ -232,8 +232,6 @@ class PicForm : Form
 			"すべてのファイル(*.*)|*.*";
 		sfd.Title = "保存先のファイルを選択してください";
 		if (sfd.ShowDialog() == DialogResult.OK) {
-			Match match = Regex.Match(sfd.FileName, @"([^\.]+)$");
-			
 			// The format comes from the extension, ignoring case. Any other name is written as
 			// PNG.
 			ImageFormat fmt = ImageFormat.Png;
@@ -285,16 +283,13 @@ class PicForm : Form
 	/// screen at the displayed scale, not source pixels.
 	/// </summary>
 	void trim_img(Point p1, Point p2){
-		Bitmap oimg = new Bitmap(img);
 		int x = p1.X < p2.X ? p1.X : p2.X;
 		int y = p1.Y < p2.Y ? p1.Y : p2.Y;
-		int w = p1.X > p2.X ? p1.X : p2.X;
-		int h = p1.Y > p2.Y ? p1.Y : p2.Y;
-		int width = selectRect.Width;
-		int height = selectRect.Height;
-		width = w -x;
-		height = h - y;
-		bool t = true;
+		int right = p1.X > p2.X ? p1.X : p2.X;
+		int bottom = p1.Y > p2.Y ? p1.Y : p2.Y;
+		int width = right - x;
+		int height = bottom - y;
+		bool captured = true;
 		Bitmap bmp = null;
 		// This assumes pbox sits at the panel origin and that the borderless form has no frame
 		// offset. With the form at (200,100), a press at (10,10) maps to screen (212,130).
@@ -307,15 +302,14 @@ class PicForm : Form
 				width,
 				height);
 		}catch{
-			t = false;
+			captured = false;
 		}
-		if(t){
+		if(captured){
 			PicForm cap2 = new PicForm();
 			cap2.Text = imgPath;
 			cap2.update_img2(bmp);
 			cap2.Show();
 		}
-		oimg.Dispose();
 	}
 	
 	/// <summary>
