@@ -21,10 +21,9 @@ class AboutForm : Form
 		parent = (MainForm)Owner;
 		this.Icon = Properties.Resources.logo;
 		
-		icon = Properties.Resources.logo;
 		// Selects the 48x48 image from the logo icon. The panel's Paint handler draws it at
 		// (25,20), to the left of the label at x 90.
-		icon = new Icon(icon,48,48);
+		icon = new Icon(Properties.Resources.logo,48,48);
 		
 		AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
 		string version = assemblyName.Version.Major + "." + assemblyName.Version.Minor + "." + assemblyName.Version.Build;
