@@ -49,15 +49,15 @@ class MainForm : Form
         
         conMenu.Items.Add(new ToolStripSeparator());
         
-        ToolStripMenuItem d = new ToolStripMenuItem("バージョン情報...");
-        d.Click += delegate {disp_about();};
-        conMenu.Items.Add(d);
+        ToolStripMenuItem conItem_about = new ToolStripMenuItem("バージョン情報...");
+        conItem_about.Click += delegate {disp_about();};
+        conMenu.Items.Add(conItem_about);
 
         conMenu.Items.Add(new ToolStripSeparator());
 
-        ToolStripMenuItem e = new ToolStripMenuItem("終了");
-        e.Click += delegate {Close();};
-        conMenu.Items.Add(e);
+        ToolStripMenuItem conItem_exit = new ToolStripMenuItem("終了");
+        conItem_exit.Click += delegate {Close();};
+        conMenu.Items.Add(conItem_exit);
 
             
         ContextMenuStrip = conMenu;
